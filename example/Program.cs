@@ -101,7 +101,8 @@ public static class Jobs
         string moved = "turns at";
         for (int turns = 0; turns < 2; turns++)
         {
-            for (float speed = platform.moveSpeed; platform.moveSpeed == speed;)
+            float speed = platform.moveSpeed;
+            for (int frames = 0; frames < 100 && platform.moveSpeed == speed; frames++)
             {
                 Scenes.Play(1);
             }
