@@ -280,21 +280,21 @@ public static class Host
                 bool trigger = a.isTrigger || b.isTrigger;
                 if (overlap && touching.Add((a, b)))
                 {
-                    Touch(a, b, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
+                    Touch(a, b, trigger, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
                 }
                 else if (!overlap && touching.Remove((a, b)) && !trigger)
                 {
-                    Touch(a, b, "OnCollisionExit2D");
+                    Touch(a, b, false, "OnCollisionExit2D");
                 }
             }
         }
     }
 
-    static void Touch(Collider2D a, Collider2D b, string message)
+    static void Touch(Collider2D a, Collider2D b, bool trigger, string message)
     {
         foreach (var (self, other) in new[] { (a, b), (b, a) })
         {
-            object argument = a.isTrigger || b.isTrigger ? other : new Collision2D { gameObject = other.gameObject };
+            object argument = trigger ? other : new Collision2D { gameObject = other.gameObject };
             Send(self.gameObject.components.OfType<MonoBehaviour>(), message, argument);
         }
     }
