@@ -1,14 +1,13 @@
 // Plays Unity's part: builds each scene in code, as Unity would load it, and plays every job with keys.
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static System.Console;
 
 Scenes.Open(0);
-foreach (var job in new Func<string>[] { Jobs.Menu, Jobs.Walk, Jobs.Jump, Jobs.Sound, Jobs.Coins, Jobs.Hazard, Jobs.Hearts, Jobs.EnergyDrink, Jobs.Checkpoint, Jobs.Fall, Jobs.Jetpack, Jobs.BouncyGround, Jobs.MovingPlatform, Jobs.FallingPlatform, Jobs.Camera, Jobs.Finish, Jobs.EndScreen })
+foreach (var job in typeof(Jobs).GetMethods().Where(m => m.IsStatic))
 {
-    WriteLine(job());
+    WriteLine(job.Invoke(null, null));
 }
 
 public static class Jobs
@@ -85,7 +84,9 @@ public static class Jobs
         string worn = $"left {(bool)GameObject.Find("Backpack")}, {sprite.sprite.name}";
         Scenes.Play(1, KeyCode.C);
         string flying = $"gravity {rig.gravityScale}, {rig.velocity.y:0.00} up, {clip}";
+        Host.physicsStep = false;
         Scenes.Play(1);
+        Host.physicsStep = true;
         return $"Jetpack: {worn}; C: {flying}; no C: gravity {rig.gravityScale}, {sprite.sprite.name}";
     }
 

@@ -221,6 +221,7 @@ public static class Application
 // Unity's player: one call runs a frame with the keys held in it.
 public static class Host
 {
+    public static bool physicsStep = true;
     static int frame;
     static List<(int due, Action action)> later = new List<(int, Action)>();
     static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -232,8 +233,11 @@ public static class Host
         var fresh = All<MonoBehaviour>().Where(b => !b.started).ToList();
         fresh.ForEach(b => b.started = true);
         Send(fresh, "Start", null);
-        Send(All<MonoBehaviour>(), "FixedUpdate", null);
-        Contacts();
+        if (physicsStep)
+        {
+            Send(All<MonoBehaviour>(), "FixedUpdate", null);
+            Contacts();
+        }
         Send(All<MonoBehaviour>(), "Update", null);
         frame++;
         foreach (var due in later.Where(l => l.due <= frame).ToList())

@@ -49,11 +49,6 @@ public class Player : MonoBehaviour
             rig.gravityScale = 0;
             rig.AddForce(new Vector2(0, flySpeed * 1));
         }
-        if (Input.GetKeyUp(KeyCode.C))
-        {
-            print("2");
-            StopFlying();
-        }
     }
     // Update is called once per frame
     void Update()
@@ -71,6 +66,11 @@ public class Player : MonoBehaviour
         if (Input.GetKey(KeyCode.A))
         {
             rig.velocity = new Vector2(-moveSpeed, rig.velocity.y);
+        }
+        if (Input.GetKeyUp(KeyCode.C))
+        {
+            print("2");
+            StopFlying();
         }
     }
     private void OnTriggerEnter2D(Collider2D collision)
