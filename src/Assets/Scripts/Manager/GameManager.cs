@@ -61,7 +61,6 @@ public class GameManager : MonoBehaviour
     public void AddCoins()
     {
         coinsGame += 1;
-        Cointext.text = string.Empty;
         Cointext.text = coinsGame.ToString();
         player.coinsPlayer = coinsGame;
     }
