@@ -1,16 +1,16 @@
-// Plays Unity's part: builds each scene in code, as Unity would load it, and plays every job with keys.
+// Plays Unity's part: builds each scene in code, as Unity would load it, and plays every feature with keys.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static System.Console;
 
 Scenes.Open(0);
-foreach (var job in typeof(Jobs).GetMethods().Where(m => m.IsStatic))
+foreach (var feature in typeof(Features).GetMethods().Where(m => m.IsStatic))
 {
-    WriteLine(job.Invoke(null, null));
+    WriteLine(feature.Invoke(null, null));
 }
 
-public static class Jobs
+public static class Features
 {
     static Player player => Scenes.Find<Player>("Player");
     static Rigidbody2D rig => Scenes.Find<Rigidbody2D>("Player");

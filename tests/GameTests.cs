@@ -33,10 +33,10 @@ public class GameTests
     [InlineData(1, "FallingPlatform", "Falling platform: kinematic True, 0.7 s later False")]
     [InlineData(1, "Camera", "Camera: 1.00 above the player")]
     [InlineData(2, "EndScreen", "End screen: quit True")]
-    public void JobPlaysThrough(int level, string job, string result)
+    public void FeaturePlaysThrough(int level, string feature, string result)
     {
         Scenes.Open(level);
-        Assert.Equal(result, typeof(Jobs).GetMethod(job).Invoke(null, null));
+        Assert.Equal(result, typeof(Features).GetMethod(feature).Invoke(null, null));
     }
 
     [Fact]
@@ -77,7 +77,7 @@ public class GameTests
     public void LastCheckPointKeepsTheRespawnAndTheCoins()
     {
         Scenes.PlayAt(3, 0);
-        Assert.Equal("Finish: level 2, player kept with 1 coins, 1 in GameManager", Jobs.Finish());
+        Assert.Equal("Finish: level 2, player kept with 1 coins, 1 in GameManager", Features.Finish());
         Assert.Equal(new Vector2(-0.3f, -4.582f), GameManager.Instance.SpawnPointPosition);
     }
 
